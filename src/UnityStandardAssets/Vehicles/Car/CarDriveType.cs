@@ -1,0 +1,12 @@
+namespace UnityStandardAssets.Vehicles.Car
+{
+    /// <summary>
+    /// Which wheels are driven.
+    /// </summary>
+    internal enum CarDriveType
+    {
+        FrontWheelDrive,
+        RearWheelDrive,
+        FourWheelDrive
+    }
+}

@@ -1,0 +1,11 @@
+namespace UnityStandardAssets.Vehicles.Car
+{
+    /// <summary>
+    /// Unit for speed.
+    /// </summary>
+    internal enum SpeedType
+    {
+        MPH,
+        KPH
+    }
+}
