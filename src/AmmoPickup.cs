@@ -17,11 +17,11 @@ public class AmmoPickup : MonoBehaviour {
 			if(take == false){
 				player = GameObject.FindGameObjectWithTag("Player");
 				weapon = player.GetComponent<WeaponChange>().AllWeaponList[weaponName];
-				// Indices 0 and 1 use WeaponController and 2 uses ShotgunController.
+				// Indices 0 and 1 use WeaponController and 2 uses ShotgunController1.
 				if(weaponName < 2){
 					weapon.GetComponent<WeaponController>().bullets += weapon.GetComponent<WeaponController>().bulletsClip;
 				}else{
-					weapon.GetComponent<ShotgunController>().bullets += weapon.GetComponent<ShotgunController>().bulletsClip;
+					weapon.GetComponent<ShotgunController1>().bullets += weapon.GetComponent<ShotgunController1>().bulletsClip;
 				}
 				GetComponent<AudioSource>().Play();
 				take = true;

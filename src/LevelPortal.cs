@@ -96,13 +96,13 @@ public class LevelPortal : MonoBehaviour {
 
         if(shotgun >= 0){
             wList.Add(awList[2]);
-            int bulMax = awList[2].GetComponent<ShotgunController>().bulletsClip;
+            int bulMax = awList[2].GetComponent<ShotgunController1>().bulletsClip;
             if(shotgun <= bulMax){
-                awList[2].GetComponent<ShotgunController>()._bullets = shotgun;
-                awList[2].GetComponent<ShotgunController>().bullets = 0;
+                awList[2].GetComponent<ShotgunController1>()._bullets = shotgun;
+                awList[2].GetComponent<ShotgunController1>().bullets = 0;
             }else{
-                awList[2].GetComponent<ShotgunController>()._bullets = bulMax;
-                awList[2].GetComponent<ShotgunController>().bullets = shotgun - bulMax;
+                awList[2].GetComponent<ShotgunController1>()._bullets = bulMax;
+                awList[2].GetComponent<ShotgunController1>().bullets = shotgun - bulMax;
             }
         }
         // 0 is the starting weapon and needs no switch.
@@ -123,7 +123,7 @@ public class LevelPortal : MonoBehaviour {
             if (w.name == "Kalash")
                 avtomat = (w.GetComponent<WeaponController>().bullets + w.GetComponent<WeaponController>()._bullets);
             if (w.name == "Shotgun")
-                shotgun = (w.GetComponent<ShotgunController>().bullets + w.GetComponent<ShotgunController>()._bullets);
+                shotgun = (w.GetComponent<ShotgunController1>().bullets + w.GetComponent<ShotgunController1>()._bullets);
         }
         PlayerPrefs.SetInt("cWeapon", FindObjectOfType<WeaponChange>().currentWeapon);
         // Progress is stored as the next scene index, which the level map reads as the level to

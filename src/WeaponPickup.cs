@@ -36,9 +36,9 @@ public class WeaponPickup : MonoBehaviour {
                 }
                 else
                 {
-                    weapon.GetComponent<ShotgunController>().bullets += weapon.GetComponent<ShotgunController>().bulletsClip;
-                    if (FindObjectOfType<ShotgunController>())
-                        FindObjectOfType<ShotgunController>().AmmoReload();
+                    weapon.GetComponent<ShotgunController1>().bullets += weapon.GetComponent<ShotgunController1>().bulletsClip;
+                    if (FindObjectOfType<ShotgunController1>())
+                        FindObjectOfType<ShotgunController1>().AmmoReload();
                 }
 						
 				}
@@ -52,8 +52,8 @@ public class WeaponPickup : MonoBehaviour {
                         weapon.GetComponent<WeaponController>().bullets = 0;
                         weapon.GetComponent<WeaponController>()._bullets = weapon.GetComponent<WeaponController>().bulletsClip;
 				}else{
-						weapon.GetComponent<ShotgunController>().bullets = 0;
-				  		weapon.GetComponent<ShotgunController>()._bullets = weapon.GetComponent<ShotgunController>().bulletsClip;
+						weapon.GetComponent<ShotgunController1>().bullets = 0;
+				  		weapon.GetComponent<ShotgunController1>()._bullets = weapon.GetComponent<ShotgunController1>().bulletsClip;
 				}
 		        FindObjectOfType<WeaponChange>().NewWeapon();
 				 }
