@@ -130,7 +130,8 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(name);
             copy.tag = tag;
-            copy.active = active;
+            // The copy comes alive once whole, when Instantiate turns it on.
+            copy.active = parent != null && active;
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
             copy.transform.localScale = transform.localScale;

@@ -9,10 +9,12 @@ namespace UnityEngine
         public float length;
     }
 
+    /// <summary>
+    /// Keeps each clip's state; playing is the renderer's part and is not modelled.
+    /// </summary>
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        string playing;
 
         public AnimationState this[string name]
         {
@@ -26,28 +28,18 @@ namespace UnityEngine
 
         public void Play(string animation)
         {
-            playing = animation;
         }
 
         public void CrossFade(string animation)
         {
-            playing = animation;
         }
 
         public void CrossFade(string animation, float fadeLength)
         {
-            playing = animation;
         }
 
         public void Stop(string name)
         {
-            if (playing == name)
-                playing = null;
-        }
-
-        public bool IsPlaying(string name)
-        {
-            return playing == name;
         }
     }
 

@@ -62,7 +62,7 @@ namespace UnityEngine
             clone.name += "(Clone)";
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            Engine.Wake(clone);
+            clone.SetActive(((GameObject)original).activeSelf);
             return clone;
         }
 
