@@ -45,9 +45,9 @@ public abstract class SceneTest
         return go;
     }
 
-    protected static T Add<T>(string name, GameObject parent = null, float z = 0) where T : Component, new()
+    protected static T Add<T>(string name) where T : Component, new()
     {
-        GameObject go = Make(name, parent, 0, 0, z);
+        GameObject go = Make(name);
         go.AddComponent<AudioSource>();
         return go.AddComponent<T>();
     }
