@@ -181,9 +181,9 @@ public class ShotgunController : MonoBehaviour {
 
                         int _health = hit.collider.gameObject.GetComponentInChildren<RAIN.Core.AIRig>().AI.WorkingMemory.GetItem<int>("aiHealth");
 
-                        // Headshot is judged by world height, not by a point on the enemy: above y
-                        // 1.7 a pellet does 18 instead of 6.
-                        if (hit.point.y > 1.7f)
+                        // Headshot is judged by height above the enemy's feet: above 1.7 a pellet
+                        // does 18 instead of 6.
+                        if (hit.point.y - hit.transform.position.y > 1.7f)
                         {
                             _health -= damage * 3;
                         }

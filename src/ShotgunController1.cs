@@ -175,9 +175,9 @@ public class ShotgunController1 : MonoBehaviour
                     {
                         hit.collider.gameObject.GetComponentInChildren<RAIN.Core.AIRig>().AI.WorkingMemory.SetItem<bool>("getDamage", true);
                         int health = hit.collider.gameObject.GetComponentInChildren<RAIN.Core.AIRig>().AI.WorkingMemory.GetItem<int>("aiHealth");
-                        // A world-space hit height above 1.7 counts as a headshot for triple
-                        // damage, 18 instead of 6.
-                        if (hit.point.y > 1.7f)
+                        // A hit more than 1.7 above the enemy's feet counts as a headshot for
+                        // triple damage, 18 instead of 6.
+                        if (hit.point.y - hit.transform.position.y > 1.7f)
                         {
                             health -= damage * 3;
                         }

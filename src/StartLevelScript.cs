@@ -71,7 +71,7 @@ public class StartLevelScript : MonoBehaviour
 	{
 		GetComponent<AudioSource> ().Play ();
 		// Shrinks the button to 85% as press feedback before the scene loads.
-		btn.transform.localScale = new Vector3 (btn.transform.localScale.x * 0.85f, btn.transform.localScale.y * 0.85f);
+		btn.transform.localScale = new Vector3 (btn.transform.localScale.x * 0.85f, btn.transform.localScale.y * 0.85f, btn.transform.localScale.z * 0.85f);
 		yield return new WaitForSeconds (0.2f);
 		// Switches OnGUI to draw the loading texture full screen until the new scene appears.
 		s = true;

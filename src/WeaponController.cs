@@ -224,8 +224,8 @@ public class WeaponController : MonoBehaviour {
                 //take away bot`s health
                 int _health = hit.collider.gameObject.GetComponentInChildren<RAIN.Core.AIRig>().AI.WorkingMemory.GetItem<int>("aiHealth");
 
-                // Headshot is judged by world height: above y 1.7, 20 damage becomes 60.
-                if (hit.point.y > 1.7f)
+                // Headshot is judged by height above the enemy's feet: above 1.7, 20 damage becomes 60.
+                if (hit.point.y - hit.transform.position.y > 1.7f)
                 {
                     _health -= damage * 3;
                 }

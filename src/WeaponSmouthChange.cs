@@ -7,6 +7,7 @@ public class WeaponSmouthChange : MonoBehaviour
 
     public void WSmouthChange()
     {
+        StopCoroutine("MoveUp");
         StartCoroutine("MoveDown");
     }
 

@@ -45,6 +45,13 @@ public class WeaponTests : SceneTest
         Assert.True(enemy.GetComponent<DestroyAI>());
         Run(2.1f);
         Assert.False(enemy);
+
+        // On an upper floor the same height hits the body.
+        GameObject upstairs = Enemy(5);
+        upstairs.transform.position = new Vector3(0, 1, 5);
+        Run(0.2f);
+        Press("AttackButton");
+        Assert.Equal(80, Health(upstairs));
     }
 
     [Fact]
@@ -113,6 +120,13 @@ public class WeaponTests : SceneTest
         Assert.Equal("8 / 13", Ammo());
         Run(1.5f);
         Assert.Equal("8 / 13", Ammo());
+
+        // Pellets at the body's height of an enemy upstairs are no headshots.
+        player.transform.position = new Vector3(0, 2, 0);
+        GameObject upstairs = Enemy(3);
+        upstairs.transform.position = new Vector3(0, 2, 3);
+        Press("AttackButton");
+        Assert.Equal(100 - 15 * 6, Health(upstairs));
     }
 
     [Fact]
@@ -147,6 +161,14 @@ public class WeaponTests : SceneTest
         Assert.Equal(55, Camera.main.fieldOfView);
         Assert.True(weapons.transform.localPosition.y < 0);
         Assert.False(weapons.GetComponent<WeaponSmouth1>().enabled);
+        Run(0.5f);
+        Assert.Equal(0, weapons.transform.localPosition.y);
+        Assert.True(weapons.GetComponent<WeaponSmouth1>().enabled);
+
+        // A change asked for while the weapon still rises lowers and raises it again.
+        Press("RightButton");
+        Run(0.12f);
+        Press("RightButton");
         Run(0.5f);
         Assert.Equal(0, weapons.transform.localPosition.y);
         Assert.True(weapons.GetComponent<WeaponSmouth1>().enabled);
