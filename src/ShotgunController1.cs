@@ -102,7 +102,7 @@ public class ShotgunController1 : MonoBehaviour
                     {
                         // Firing cuts a running shell-by-shell reload short, so the shells already
                         // loaded can be fired at once.
-                        if (r)
+                        if (reloading)
                             StopCoroutine("StartReload");
                         Fire();
                     }
@@ -206,20 +206,20 @@ public class ShotgunController1 : MonoBehaviour
         }
     }
 
-    bool r;
+    bool reloading;
 
 
 
     void Reload()
     {
-        r = true;
+        reloading = true;
         muzzleFlash.GetComponent<Renderer>().enabled = false;
 
         // Shells go in only every fireSpeed/1.1 seconds, about 0.98; the coroutine's 0.05 second
         // ticks mostly do nothing in between.
         if (_fireSpeed >= fireSpeed / 1.1f)
         {
-            // With the reserve empty or the chamber full, the reload ends and r clears.
+            // With the reserve empty or the chamber full, the reload ends and reloading clears.
             if ((bullets != 0) && (_bullets != bulletsClip))
             {
                 bullets -= 1;
@@ -233,7 +233,7 @@ public class ShotgunController1 : MonoBehaviour
             else
             {
                 StopCoroutine("StartReload");
-                r = false;
+                reloading = false;
             }
         }
     }
@@ -247,7 +247,7 @@ public class ShotgunController1 : MonoBehaviour
             Reload();
             yield return new WaitForSeconds(0.05f);
         }
-        r = false;
+        reloading = false;
     }
 
     public void AmmoReload()

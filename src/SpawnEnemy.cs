@@ -9,7 +9,7 @@ public class SpawnEnemy : MonoBehaviour
 	/// <summary>
 	/// Set once the enemy has spawned, so the same frame cannot spawn twice.
 	/// </summary>
-	bool s;
+	bool spawned;
 
 	public void Awake ()
 	{
@@ -21,13 +21,13 @@ public class SpawnEnemy : MonoBehaviour
 
 	void Update ()
 	{
-		if (!s) {
+		if (!spawned) {
 
 			// Spawns when PlayerS comes within 50 units; the marker then destroys itself.
 			if (Vector3.Distance (myTransform.position, playerTransform.position) < 50) {
 
 				Instantiate (enemyPrefab, transform.position, Quaternion.identity);
-				s = true;
+				spawned = true;
 				Destroy (gameObject);
 			
 			}

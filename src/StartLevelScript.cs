@@ -7,7 +7,7 @@ public class StartLevelScript : MonoBehaviour
 	public GameObject newGame;
 	public GameObject newContinue;
 	public Texture loadingTexture;
-	bool s;
+	bool startFade;
 	GameObject btn;
 	/// <summary>
 	/// Saved level above 1 means a game is in progress, so Continue is shown instead of New Game.
@@ -74,14 +74,14 @@ public class StartLevelScript : MonoBehaviour
 		btn.transform.localScale = new Vector3 (btn.transform.localScale.x * 0.85f, btn.transform.localScale.y * 0.85f, btn.transform.localScale.z * 0.85f);
 		yield return new WaitForSeconds (0.2f);
 		// Switches OnGUI to draw the loading texture full screen until the new scene appears.
-		s = true;
+		startFade = true;
 		Application.LoadLevel ("LevelsScene");
 	}
 
 
 	void OnGUI ()
 	{
-		if (s) {
+		if (startFade) {
 			GUI.color = new Color (1f, 1f, 1f, 5f);
 			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), loadingTexture, ScaleMode.ScaleAndCrop);
 		}

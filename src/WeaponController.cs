@@ -35,7 +35,7 @@ public class WeaponController : MonoBehaviour {
     private bool reloadIdle;
 
     public bool automat;
-    private bool s = true;
+    private bool emptySoundReady = true;
 
     void OnEnable()
     {
@@ -121,9 +121,9 @@ public class WeaponController : MonoBehaviour {
                 }
                 else
                 {
-                    // The s flag lets the empty click play at most once per 0.5 s while the button
-                    // is held.
-                    if (s)
+                    // The emptySoundReady flag lets the empty click play at most once per 0.5 s
+                    // while the button is held.
+                    if (emptySoundReady)
                     {
                         StartCoroutine("EmptySound");
                     }
@@ -292,11 +292,11 @@ public class WeaponController : MonoBehaviour {
     //little coroutine wich play empty sound(play it only 1 time in 0.5sec)
     IEnumerator EmptySound()
     {
-        // Clears s for 0.5 s to space out empty clicks.
-        s = false;
+        // Clears emptySoundReady for 0.5 s to space out empty clicks.
+        emptySoundReady = false;
         GetComponent<AudioSource>().PlayOneShot(soundEmpty);
         yield return new WaitForSeconds(0.5f);
-        s = true;
+        emptySoundReady = true;
     }
 
     void OnDisable()
