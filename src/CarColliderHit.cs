@@ -4,18 +4,18 @@ public class CarColliderHit : MonoBehaviour {
 
     public AudioClip carHit;
 
-    UnityStandardAssets.Vehicles.Car.CarController c;
+    UnityStandardAssets.Vehicles.Car.CarController carController;
 
     float damage = 0;
     float t = 0;
 	// Use this for initialization
 	void Start () {
-        c = FindObjectOfType<UnityStandardAssets.Vehicles.Car.CarController>();
+        carController = FindObjectOfType<UnityStandardAssets.Vehicles.Car.CarController>();
 	}
 
     void OnCollisionStay(Collision collisionInfo)
     {
-        if (collisionInfo.gameObject.tag == "Enemy"&& c.carSpeed > 5f)
+        if (collisionInfo.gameObject.tag == "Enemy"&& carController.carSpeed > 5f)
         {
 			t += Time.deltaTime;
 			// Every 0.15 s of contact above speed 5 costs 25 health. At 100 health that is four
@@ -37,7 +37,7 @@ public class CarColliderHit : MonoBehaviour {
 
     void OnCollisionEnter(Collision collision)
     {
-        damage = c.carSpeed;
+        damage = carController.carSpeed;
         // Only untagged objects not named Terrain count. Damage equals speed, so a hit at 12 deals
         // 12.
         if (collision.gameObject.tag != "Enemy" && collision.gameObject.name != "Terrain" && collision.gameObject.tag == "Untagged" && damage > 7)

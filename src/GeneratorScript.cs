@@ -4,11 +4,11 @@ public class GeneratorScript : MonoBehaviour {
 
     public bool kanistra = true;
     public GameObject switchObject;
-    Shader s1;
+    Shader lightOffShader;
 
 	public void Start ()
     {
-        s1 = Shader.Find("Mobile/Diffuse");
+        lightOffShader = Shader.Find("Mobile/Diffuse");
 
     }
 	
@@ -36,7 +36,7 @@ public class GeneratorScript : MonoBehaviour {
 		{
 			foreach (Material m in g.materials)
 			{
-				m.shader = s1;
+				m.shader = lightOffShader;
 			}
 		}
 	}

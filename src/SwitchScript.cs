@@ -3,7 +3,7 @@ using UnityEngine;
 public class SwitchScript : MonoBehaviour 
 {
 	
-	Shader s1; 
+	Shader lightOffShader; 
 	
 	float t;
 	public GameObject door;
@@ -17,7 +17,7 @@ public class SwitchScript : MonoBehaviour
 	// Use this for initialization
 	public void Start () 
 	{	
-		s1 = Shader.Find("Mobile/Diffuse");
+		lightOffShader = Shader.Find("Mobile/Diffuse");
 	}
 
 	public void OnTriggerEnter (Collider other) 
@@ -62,7 +62,7 @@ public class SwitchScript : MonoBehaviour
 		{
 			foreach (Material m in g.materials)
 			{
-				m.shader = s1;
+				m.shader = lightOffShader;
 			}
 		}
 	}
