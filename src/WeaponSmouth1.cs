@@ -11,8 +11,8 @@ public class WeaponSmouth1 : MonoBehaviour {
     Vector3 defZoomMp5;
     Vector3 end;
 
-    float t;
-    float _t;
+    float bobTime;
+    float zoomTime;
 
     private float smooth = 1.2f;
     private float amount = 0.017f;
@@ -51,22 +51,22 @@ public class WeaponSmouth1 : MonoBehaviour {
     }
 
 	void FixedUpdate () {
-        // EnableZoom sets _t to 0.2. While it is positive, smooth is 25, so the zoom change
+        // EnableZoom sets zoomTime to 0.2. While it is positive, smooth is 25, so the zoom change
         // happens quickly.
-        if (_t >= 0)
+        if (zoomTime >= 0)
         {
-            _t -= Time.deltaTime;
+            zoomTime -= Time.deltaTime;
         }
 
-        // t cycles every 0.7 s while moving forward or back: 0.3 s at rest, then 0.4 s dipped by
-        // |v| × 0.017.
+        // bobTime cycles every 0.7 s while moving forward or back: 0.3 s at rest, then 0.4 s
+        // dipped by |v| × 0.017.
         if (Mathf.Abs(v) > 0)
         {
-            t += Time.deltaTime;
+            bobTime += Time.deltaTime;
 
-            if (t > 0.3f)
+            if (bobTime > 0.3f)
             {
-                if (_t <= 0)
+                if (zoomTime <= 0)
                 {
                     smooth = 1.7f;
                 }
@@ -80,7 +80,7 @@ public class WeaponSmouth1 : MonoBehaviour {
             }
             else
             {
-                if (_t <= 0)
+                if (zoomTime <= 0)
                 {
                     smooth = 2.5f;
                 }
@@ -91,14 +91,14 @@ public class WeaponSmouth1 : MonoBehaviour {
                 factorY = 0;
                 factorX = 0;
             }
-            if (t > 0.7f)
+            if (bobTime > 0.7f)
             {
-                t = 0;
+                bobTime = 0;
             }
         }
         else
         {
-            if (_t <= 0)
+            if (zoomTime <= 0)
             {
                 smooth = 3f;
             }
@@ -108,7 +108,7 @@ public class WeaponSmouth1 : MonoBehaviour {
             }
             factorY = 0;
             factorX = 0;
-            t = 0;
+            bobTime = 0;
         }
 
         // The mp5 model is clamped to 0.007 instead of 0.017.
@@ -175,6 +175,6 @@ public class WeaponSmouth1 : MonoBehaviour {
     public void EnableZoom (bool z)
     {
         enableZoom = z;
-        _t = 0.2f;
+        zoomTime = 0.2f;
     }
 }
