@@ -65,9 +65,9 @@ public class PlayerHealth : MonoBehaviour
 	
 	void OnGUI (){
 		
-		// Alpha is 1 - health/100: 100 health gives 0, 40 gives 0.6, and 0 or less gives a fully
-		// opaque overlay.
-		GUI.color =  new Color(1, 1, 1, 1 - (currentHealth / 100));
+		// Alpha is 1 - currentHealth/health: 100 health gives 0, 40 gives 0.6, and 0 or less gives
+		// a fully opaque overlay.
+		GUI.color =  new Color(1, 1, 1, 1 - (currentHealth / health));
 		
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), damageTexture);
 		
